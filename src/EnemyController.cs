@@ -2,7 +2,6 @@ using System.Linq;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// One pooled enemy. It sets its stats from the saved level when enabled, flies a path into its
