@@ -104,6 +104,7 @@ public static class Scene
         player.mang2 = new GameObject("mang2");
         player.mang3 = new GameObject("mang3");
         player.PlayerScoreText = new GameObject("ScoreText").AddComponent<Text>();
+        player.PlayerScoreText.text = "0";
 
         GameObject area = Inactive("Area");
         area.AddComponent<BoxCollider2D>().size = new Vector2(7, 12);
