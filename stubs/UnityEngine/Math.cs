@@ -6,7 +6,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z = 0) { this.x = x; this.y = y; this.z = z; }
-        public static Vector3 zero => new Vector3(0, 0);
         public static Vector3 up => new Vector3(0, 1);
         public static Vector3 down => new Vector3(0, -1);
         public float magnitude => Mathf.Sqrt(x * x + y * y + z * z);
@@ -61,7 +60,6 @@ namespace UnityEngine
         public static void InitState(int seed) { random = new System.Random(seed); }
         /// <summary>The maximum is excluded.</summary>
         public static int Range(int min, int max) => max > min ? random.Next(min, max) : min;
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 
     public static class Time
