@@ -16,7 +16,7 @@ for (int frame = 0; frame < 180 / step && !manager.IsWin && !manager.IsLose; fra
     {
         PlayerControler ship = PlayerControler.INSTANCE;
         int lives = new[] { ship.mang1, ship.mang2, ship.mang3 }.Count(m => m.activeSelf);
-        System.Console.WriteLine($"{Time.time,5:0}s  score {ship.PlayerScoreText.text,-5} lives shown {lives}  enemies left {SpawnEnemy.INSTANCE.EnemySum}  ship at {ship.transform.position}");
+        System.Console.WriteLine($"{Time.time,5:0}s  level {SpawnEnemy.INSTANCE.Level}  score {ship.PlayerScoreText.text,-5} lives shown {lives}  enemies left {SpawnEnemy.INSTANCE.EnemySum}  ship at {ship.transform.position}");
     }
 }
 string saved = $"saved Level {PlayerPrefs.GetInt("Level")}, Heart {PlayerPrefs.GetInt("Heart")}, StatusBullet {PlayerPrefs.GetInt("StatusBullet")}, IdBullet {PlayerPrefs.GetInt("IdBullet")}";
