@@ -42,12 +42,10 @@ public static class OneSignal
     public delegate void NotificationReceived(string message, Dictionary<string, object> additionalData, bool isActive);
 
     public static string AppId;
-    public static NotificationReceived Handler;
 
     public static void Init(string appId, string googleProjectNumber, NotificationReceived handler)
     {
         AppId = appId;
-        Handler = handler;
         System.Console.WriteLine($"[push] registered: app {appId}, project {googleProjectNumber}");
     }
 }
