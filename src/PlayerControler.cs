@@ -454,6 +454,7 @@ public class PlayerControler : MonoBehaviour
 
 	private IEnumerator HoiSinh()
 	{
+        _timeShield = 0;
         shield = true;
         Shield.SetActive(true);
 		yield return new WaitForSeconds(7);

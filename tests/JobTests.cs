@@ -328,6 +328,9 @@ public class JobTests
         Assert.Equal((1, 0), (Ship.StatusBullet, Ship.IdBullet));
         Run(7);
         Assert.False(Ship.shield);
+        Hit(Dan);
+        Run(5);
+        Assert.True(Ship.shield);
     }
 
     [Fact]
