@@ -290,7 +290,7 @@ public class EnemyController : MonoBehaviour
         {
             // When the path ends, the enemy turns toward its slot, moves there in 1 second, and
             // then snaps to -90 degrees.
-            _trans.eulerAngles = new Vector3(0, 0, GetAngle(enPost));
+            _trans.eulerAngles = new Vector3(0, 0, GetAngle(_boxTrans.TransformPoint(enPost)));
             _trans.DOLocalMove(enPost, 1).OnComplete(() =>
             {
                 _trans.rotation = Quaternion.Euler(0, 0, -90);
@@ -793,7 +793,7 @@ public class EnemyController : MonoBehaviour
         _trans.DOPath(SpawnEnemy.INSTANCE.VPathEnemy[l], 5, PathType.CatmullRom, PathMode.TopDown2D).SetLookAt(.01f).OnComplete(() =>
         {
             CancelInvoke("SpawnDanEnemy");
-            _trans.eulerAngles = new Vector3(0, 0, GetAngle(new Vector3(this.Col * w, -Row * h) + new Vector3(-4.6f, 3, 0)));
+            _trans.eulerAngles = new Vector3(0, 0, GetAngle(_boxTrans.TransformPoint(new Vector3(this.Col * w, -Row * h) + new Vector3(-4.6f, 3, 0))));
             _trans.DOLocalMove(new Vector3(this.Col * w, -Row * h) + new Vector3(-4.6f, 3, 0), 1).OnComplete(() =>
             {
                 _trans.rotation = Quaternion.Euler(0, 0, -90);

@@ -276,7 +276,7 @@ public class SpawnEnemy : MonoBehaviour
             {
                 path = Random.Range(0, 8);
             }
-            else if (Level <= 60 && Level > 31)
+            else if (Level <= 60 && Level > 30)
             {
                 path = Random.Range(0, 8);
             }

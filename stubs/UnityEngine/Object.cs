@@ -132,6 +132,8 @@ namespace UnityEngine
             set { localPosition = parent == null ? value : value - parent.position; }
         }
 
+        public Vector3 TransformPoint(Vector3 local) => position + local;
+
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
