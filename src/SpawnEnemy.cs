@@ -27,7 +27,6 @@ public class SpawnEnemy : MonoBehaviour
     /// indexes both lists.
     /// </summary>
     public List<int> ScoreEnemy;
-    int scoreEnemyCheck;
     public int Level;
     public int MaxScore;
     public int EnemySum = 0;
@@ -97,11 +96,10 @@ public class SpawnEnemy : MonoBehaviour
 
         }
         // A stored level of zero or below falls back to 1, so Map1 is loaded.
-        if (Level > 0)
+        if (Level <= 0)
         {
-            Level = Level;
+            Level = 1;
         }
-        else Level = 1;
         // Scores must be collected before ReadJsonMap, which looks them up by Loai to total
         // MaxScore.
         if (Level != 7 && Level != 17 && Level != 25 && Level != 33 && Level != 42 && Level != 51 && Level != 60)
@@ -338,20 +336,20 @@ public class SpawnEnemy : MonoBehaviour
         int indexValue = Random.Range(0, 4);
         for (int i = 1; i <= 4; i++)
         {
-            int land = Random.Range(0, 3);
+            int lane = Random.Range(0, 3);
             if (EnemySum > 0)
             {
-                int valuer = Random.Range(0, ListEnemy.Count);
+                int index = Random.Range(0, ListEnemy.Count);
 
 
-                GameObject temp = ListEnemy[valuer];
+                GameObject temp = ListEnemy[index];
                 GameObject[] obj = GameObject.FindGameObjectsWithTag("enemy");
                 // Destroyed enemies compare equal to null. The pick is retried while more than one
                 // tagged enemy exists; otherwise the dead entry is dropped.
                 while (temp == null && obj.Count() > 1)
                 {
-                    valuer = Random.Range(0, ListEnemy.Count);
-                    temp = ListEnemy[valuer];
+                    index = Random.Range(0, ListEnemy.Count);
+                    temp = ListEnemy[index];
                 }
                 if (temp != null)
                 {
@@ -360,10 +358,10 @@ public class SpawnEnemy : MonoBehaviour
                     {
                         temp.GetComponent<EnemyController>().EndEnemy = true;
                     }
-                    temp.GetComponent<EnemyController>().AutoDoMove(indexValue, width, height, land);
+                    temp.GetComponent<EnemyController>().AutoDoMove(indexValue, width, height, lane);
                 }
                 else
-                    ListEnemy.RemoveAt(valuer);
+                    ListEnemy.RemoveAt(index);
             }
             else
                 CancelInvoke("SpawnFromFile");
@@ -376,21 +374,21 @@ public class SpawnEnemy : MonoBehaviour
     /// </summary>
     IEnumerator ExecuteAfterTime2()
     {
-        int land = Random.Range(0, 2);
+        int lane = Random.Range(0, 2);
         int indexValue = Random.Range(0, 4);
         for (int i = 1; i <= 4; i++)
         {
             if (EnemySum > 0)
             {
-                int valuer = Random.Range(0, ListEnemy.Count);
+                int index = Random.Range(0, ListEnemy.Count);
 
 
-                GameObject temp = ListEnemy[valuer];
+                GameObject temp = ListEnemy[index];
                 GameObject[] obj = GameObject.FindGameObjectsWithTag("enemy");
                 while (temp == null && obj.Count() > 1)
                 {
-                    valuer = Random.Range(0, ListEnemy.Count);
-                    temp = ListEnemy[valuer];
+                    index = Random.Range(0, ListEnemy.Count);
+                    temp = ListEnemy[index];
                 }
                 if (temp != null)
                 {
@@ -399,10 +397,10 @@ public class SpawnEnemy : MonoBehaviour
                     {
                         temp.GetComponent<EnemyController>().EndEnemy = true;
                     }
-                    temp.GetComponent<EnemyController>().AutoDoMove(indexValue, width, height, land);
+                    temp.GetComponent<EnemyController>().AutoDoMove(indexValue, width, height, lane);
                 }
                 else
-                    ListEnemy.RemoveAt(valuer);
+                    ListEnemy.RemoveAt(index);
             }
             else
                 CancelInvoke("SpawnFromFile");
@@ -417,16 +415,14 @@ public class SpawnEnemy : MonoBehaviour
     {
         foreach(GameObject o in EnemyPrefab)
         {
-           scoreEnemyCheck = o.GetComponent<EnemyController>().SetScore();
-            ScoreEnemy.Add(scoreEnemyCheck);
+            ScoreEnemy.Add(o.GetComponent<EnemyController>().SetScore());
         }
     }
     public void ScoreOfBoss()
     {
         foreach (GameObject o in BossPrefab)
         {
-            scoreEnemyCheck = o.GetComponent<Boss>().SetScore();
-            ScoreEnemy.Add(scoreEnemyCheck);
+            ScoreEnemy.Add(o.GetComponent<Boss>().SetScore());
         }
     }
     public void ReadJsonMap(int level)
@@ -435,8 +431,8 @@ public class SpawnEnemy : MonoBehaviour
         LstEnemyInfor = new List<EnemyInfor>();
         // Each object in the first layer is one enemy: name is the prefab index, and x and y are
         // pixels on a 32-pixel grid. x=96, y=64 gives Coll 3, Row 2.
-        string path = Resources.Load<TextAsset>("Map" + level).text;
-        JSONNode data = JSON.Parse(path);
+        string mapText = Resources.Load<TextAsset>("Map" + level).text;
+        JSONNode data = JSON.Parse(mapText);
         var pointArray = data["layers"][0]["objects"].AsArray;
         foreach(JSONNode o in pointArray)
         {
