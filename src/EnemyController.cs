@@ -306,8 +306,7 @@ public class EnemyController : MonoBehaviour
     /// </summary>
     private float GetAngle(Vector2 other)
     {
-        float value = Mathf.Atan2(other.y - _trans.position.y, other.x - _trans.position.x) * Mathf.Rad2Deg;
-        return value;
+        return Mathf.Atan2(other.y - _trans.position.y, other.x - _trans.position.x) * Mathf.Rad2Deg;
     }
 
     /// <summary>
@@ -781,7 +780,7 @@ public class EnemyController : MonoBehaviour
     /// duration at 5 seconds. The slot is (Col * w - 4.6, 3 - Row * h) in the parent's local space.
     /// For example, Col 2, Row 1, w 1 and h 0.5 give (-2.6, 2.5).
     /// </summary>
-    public void AutoDoMove(int indexValue, float w, float h, int l)
+    public void AutoDoMove(int indexValue, float w, float h, int lane)
     {
         // Every active enemy fires here, with the first shot after 3 to 5 seconds; firing stops
         // when the path ends.
@@ -790,7 +789,7 @@ public class EnemyController : MonoBehaviour
             InvokeRepeating("SpawnDanEnemy", Random.Range(3, 6), 5);
         }
 
-        _trans.DOPath(SpawnEnemy.INSTANCE.VPathEnemy[l], 5, PathType.CatmullRom, PathMode.TopDown2D).SetLookAt(.01f).OnComplete(() =>
+        _trans.DOPath(SpawnEnemy.INSTANCE.VPathEnemy[lane], 5, PathType.CatmullRom, PathMode.TopDown2D).SetLookAt(.01f).OnComplete(() =>
         {
             CancelInvoke("SpawnDanEnemy");
             _trans.eulerAngles = new Vector3(0, 0, GetAngle(_boxTrans.TransformPoint(new Vector3(this.Col * w, -Row * h) + new Vector3(-4.6f, 3, 0))));
@@ -802,7 +801,7 @@ public class EnemyController : MonoBehaviour
             // dies or leaves.
             if (EndEnemy)
             {
-                this.GetComponent<EnemyController>().EndEnemy = false;
+                EndEnemy = false;
                 SpawnEnemy.INSTANCE.isFly = true;
             }
         });
