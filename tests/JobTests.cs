@@ -1,5 +1,5 @@
-// One test a job of ../shared/JOBS.md through the scene that the example builds, then the rules
-// the jobs rest on. Frames are 0.02 s; random choices are pinned with Random.InitState.
+// One test for each thing the game does, through the scene that the example builds, then the rules
+// those rest on. Frames are 0.02 s; random choices are pinned with Random.InitState.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
